@@ -864,6 +864,8 @@ public class PlayerMovement : MonoBehaviour {
         // A rewarded video watched at start gives 1000 coins.
         coinsval = coinsval + 1000;
         PlayerPrefs.SetInt("TotalCoins", coinsval);
+        TotalCoinsLocal = coinsval;
+        scoreValueText.text = TotalCoinsLocal.ToString();
         TotalScoreStartPanelValue.text = PlayerPrefs.GetInt("TotalCoins").ToString();
     }
 
