@@ -74,8 +74,8 @@ public static class GameScene
         player.startPipe = Make("StartPipe");
         GameObject bullet = Prefab("Bullet", "Bullet");
         player.bullet = bullet.AddComponent<Rigidbody>();
-        player.bulletInstancePosition = Make("BulletSpawn");
-        player.bulletInstancePosition.transform.rotation = playerObj.transform.rotation;
+        // Bullets leave from the player itself: the stand-in has no child objects to follow it.
+        player.bulletInstancePosition = playerObj;
         player.explosiveParticle = Make("MuzzleFlash", false);
         player.Pipe = new GameObject[10];
         for (int i = 0; i < player.Pipe.Length; i++)
