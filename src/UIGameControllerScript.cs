@@ -87,6 +87,17 @@ public class UIGameControllerScript : MonoBehaviour
         MettleLib.DestroyGoogleInterstitial -= DestroyInterstitial;
     }
 
+    /// <summary>
+    /// The banner is a native view that outlives the scene, so the scene that made it releases it.
+    /// </summary>
+    void OnDestroy()
+    {
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
+    }
+
    
     void Start()
     {
@@ -218,11 +229,11 @@ public class UIGameControllerScript : MonoBehaviour
 
     /// <summary>
     /// This only writes the preference and the icon; SoundCheck starts or stops the music. A
-    /// missing key goes to ON here, the same state SoundCheck treats it as.
+    /// missing key counts as ON here, the same state SoundCheck treats it as, so it goes to OFF.
     /// </summary>
     public void SoundButtonClick()
     {
-        if (PlayerPrefs.GetString("Sound") == "ON")
+        if (PlayerPrefs.GetString("Sound") != "OFF")
         {
             PlayerPrefs.SetString("Sound", "OFF");
             SoundButtonOffImage.SetActive(true);
@@ -276,8 +287,8 @@ public class UIGameControllerScript : MonoBehaviour
         SceneManager.LoadScene(Application.loadedLevel);
     }
     /// <summary>
-    /// Both the ad closing and the player leaving the app end here. The ad is destroyed, then the
-    /// current scene reloads.
+    /// The ad closing, or the player leaving the app (which unhooks the later close), ends here.
+    /// The ad is destroyed, then the current scene reloads.
     /// </summary>
     public void RedirectAfterInterstitialClosedFunc()
     {
@@ -313,14 +324,14 @@ public class UIGameControllerScript : MonoBehaviour
 				.Build();
 	}
 	/// <summary>
-	/// The ad is destroyed only when it is loaded.
+	/// The ad is destroyed whether or not it is still loaded; one that has been shown is not.
 	/// </summary>
 	public void DestroyInterstitial()
 	{
 		
 		Debug.Log("Destroy Interstitial Called At total UI");
 		//to continue playing the game, we Destroy the interstitial and start the new level.
-		if (interstitial.IsLoaded())
+		if (interstitial != null)
 		{
 			Debug.Log("Interstitial is  ready");
 			interstitial.Destroy();
@@ -385,6 +396,7 @@ public class UIGameControllerScript : MonoBehaviour
 	public void HandleInterstitialLeftApplication(object sender, System.EventArgs args)
 	{
 		Debug.Log("HandleInterstitialLeftApplication event received");
+		interstitial.OnAdClosed -= HandleInterstitialClosed;
 		RedirectAfterInterstitialClosedFunc();
 	}
 

@@ -48,6 +48,11 @@ namespace GoogleMobileAds.Api
         {
             Debug.Log("[ad] banner shown at " + position);
         }
+
+        public void Destroy()
+        {
+            Debug.Log("[ad] banner removed");
+        }
     }
 
     public class InterstitialAd

@@ -24,7 +24,8 @@ public class JobTests : GameTest
         Assert.Equal("12", Text("StartPanelBestDistance"));
 
         output = Output(() => Start("Desktop", false));
-        Assert.DoesNotContain("banner", output);
+        Assert.Contains("[ad] banner removed", output);
+        Assert.DoesNotContain("banner shown", output);
         Assert.DoesNotContain("HandleInterstitialLoaded", output);
         Assert.False(Shown("WatchVideoBtnAtStart") || Shown("LoadGameButton"));
     }
@@ -307,9 +308,6 @@ public class JobTests : GameTest
     public void Sound()
     {
         Run("click UI SoundButtonClick");
-        Assert.Equal("ON", PlayerPrefs.GetString("Sound"));
-        Assert.False(Shown("SoundButtonOffImage"));
-        Run("click UI SoundButtonClick");
         Assert.Equal("OFF", PlayerPrefs.GetString("Sound"));
         Assert.True(Shown("SoundButtonOffImage"));
 
@@ -317,6 +315,10 @@ public class JobTests : GameTest
         Run("touch Coin", "click Player Fire", "hit");
         Assert.Equal(30, Coins);
         Assert.False(Playing("Music") || Playing("CoinSound") || Playing("FireSound") || Playing("ExplosionSound"));
+
+        Run("click UI SoundButtonClick");
+        Assert.Equal("ON", PlayerPrefs.GetString("Sound"));
+        Assert.False(Shown("SoundButtonOffImage"));
     }
 
     [Fact]

@@ -144,6 +144,10 @@ namespace UnityEngine
             {
                 Send(obj, "OnDisable", null);
             }
+            if (obj.awoken)
+            {
+                Send(obj, "OnDestroy", null);
+            }
             obj.inScene = false;
             Objects.Remove(obj);
             CancelTimers(t => t.owner.gameObject == obj);
