@@ -4,14 +4,14 @@ public class PipeMovement : MonoBehaviour {
 
     public float rotationSpeed;
     
-    Rigidbody PlayerRigidbody;
+    Rigidbody pipeRigidbody;
 
     bool rightBtnClick = false;
 
     bool leftBtnClick = false;
     
 	void Start () {
-        PlayerRigidbody = gameObject.GetComponent<Rigidbody>();
+        pipeRigidbody = gameObject.GetComponent<Rigidbody>();
     }
 	
 	/// <summary>

@@ -150,7 +150,7 @@ public class PlayerMovement : MonoBehaviour {
     public Text distanceValueText;//Distance walked till now at play mode panel
 
     GameObject loadingPanelAtStart;
-    GameObject watchVideoButtonObjAtStrart;
+    GameObject watchVideoButtonObjAtStart;
 
     #endregion
     // Use this for initialization
@@ -184,7 +184,7 @@ public class PlayerMovement : MonoBehaviour {
         //gameover panel
         TotalScoreGameOverPanelTextObj = GameObject.Find("TotalScoreValueGameOverPanel");
 
-        watchVideoButtonObjAtStrart = GameObject.Find("WatchVideoBtnAtStart");
+        watchVideoButtonObjAtStart = GameObject.Find("WatchVideoBtnAtStart");
         loadingPanelAtStart = GameObject.Find("loadingPanelAtStart");
     }
 
@@ -372,16 +372,16 @@ public class PlayerMovement : MonoBehaviour {
             {
                 if (Application.internetReachability != NetworkReachability.NotReachable)
                 {
-                    watchVideoButtonObjAtStrart.SetActive(true);
+                    watchVideoButtonObjAtStart.SetActive(true);
                 }
                 else
                 {
-                    watchVideoButtonObjAtStrart.SetActive(false);
+                    watchVideoButtonObjAtStart.SetActive(false);
                 }
             }
             else
             {
-                watchVideoButtonObjAtStrart.SetActive(false);
+                watchVideoButtonObjAtStart.SetActive(false);
             }
         }
     }
@@ -445,8 +445,8 @@ public class PlayerMovement : MonoBehaviour {
 
         if (other.CompareTag("WhiteCoin"))
         {
-            Color color2 = new Color(1, 1, 1, 0.3f);
-            rend.material.SetColor("_TintColor", color2);
+            Color color = new Color(1, 1, 1, 0.3f);
+            rend.material.SetColor("_TintColor", color);
             if (!loadGameEnabled)
             {
                 CoinSoundPlay();
@@ -472,8 +472,8 @@ public class PlayerMovement : MonoBehaviour {
 
         if (other.CompareTag("MagentaCoin"))
         {
-            Color color3 = new Color(0, 0, 1, 0.3f);
-            rend.material.SetColor("_TintColor", color3);
+            Color color = new Color(0, 0, 1, 0.3f);
+            rend.material.SetColor("_TintColor", color);
             if (!loadGameEnabled)
             {
                 CoinSoundPlay();
@@ -500,8 +500,8 @@ public class PlayerMovement : MonoBehaviour {
 
         if (other.CompareTag("RedCoin"))
         {
-            Color color4 = new Color(1, 0, 0, 0.2f);
-            rend.material.SetColor("_TintColor", color4);
+            Color color = new Color(1, 0, 0, 0.2f);
+            rend.material.SetColor("_TintColor", color);
             if (!loadGameEnabled)
             {
                 CoinSoundPlay();
@@ -529,8 +529,8 @@ public class PlayerMovement : MonoBehaviour {
 
         if (other.CompareTag("BlueCoin"))
         {
-            Color color5 = new Color(0, 1, 0.5f, 0.3f);
-            rend.material.SetColor("_TintColor", color5);
+            Color color = new Color(0, 1, 0.5f, 0.3f);
+            rend.material.SetColor("_TintColor", color);
             if (!loadGameEnabled)
             {
                 CoinSoundPlay();
@@ -577,16 +577,16 @@ public class PlayerMovement : MonoBehaviour {
             loadNewValue = true;
             // Range with ints excludes the maximum, so only indices 1 to 9 are used. Pipe[0] is
             // never picked, and Pipe needs at least 10 entries.
-            int randomPipeRepresentation = Random.Range(1, 10);
+            int randomPipeIndex = Random.Range(1, 10);
             // The next segment and its trigger are placed 705 units back along z from the trigger
             // that was hit.
-            Vector3 instankingPosition = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z - 705);
+            Vector3 instancingPosition = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z - 705);
 
             //instatiating the pipe length behind
             Destroy(other.gameObject);
 
-            GameObject instance = Instantiate(Pipe[randomPipeRepresentation], instankingPosition, other.transform.rotation) as GameObject;
-            GameObject instanceCollider = Instantiate(pipeInstanceCollider, instankingPosition, other.transform.rotation) as GameObject;
+            GameObject instance = Instantiate(Pipe[randomPipeIndex], instancingPosition, other.transform.rotation) as GameObject;
+            GameObject instanceCollider = Instantiate(pipeInstanceCollider, instancingPosition, other.transform.rotation) as GameObject;
             distanceCounter += 1;
             // Speed rises by 5 every fifth pipe. From 40, the 20th pipe gives 60.
             if (distanceCounter%5 == 0)
