@@ -398,7 +398,7 @@ public class PlayerMovement : MonoBehaviour {
 
             // Toggling off and then on restarts the muzzle effect for every shot.
             explosiveParticle.SetActive(false);
-            Rigidbody bulletinstance = Instantiate(bullet, bulletInstancePosition.transform.position, bulletInstancePosition.transform.rotation) as Rigidbody;
+            Rigidbody bulletinstance = Instantiate(bullet, bulletInstancePosition.transform.position, bulletInstancePosition.transform.rotation);
             bulletinstance.velocity = transform.TransformDirection(Vector3.forward * bulletSpeed);
             explosiveParticle.SetActive(true);
         }
@@ -585,8 +585,8 @@ public class PlayerMovement : MonoBehaviour {
             //instatiating the pipe length behind
             Destroy(other.gameObject);
 
-            GameObject instance = Instantiate(Pipe[randomPipeIndex], instancingPosition, other.transform.rotation) as GameObject;
-            GameObject instanceCollider = Instantiate(pipeInstanceCollider, instancingPosition, other.transform.rotation) as GameObject;
+            Instantiate(Pipe[randomPipeIndex], instancingPosition, other.transform.rotation);
+            Instantiate(pipeInstanceCollider, instancingPosition, other.transform.rotation);
             distanceCounter += 1;
             // Speed rises by 5 every fifth pipe. From 40, the 20th pipe gives 60.
             if (distanceCounter%5 == 0)

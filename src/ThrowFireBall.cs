@@ -15,7 +15,7 @@ public class ThrowFireBall : MonoBehaviour {
 
     void InstantiateFireball()
     {
-        GameObject instance = Instantiate(fireball, bulletInstancePosition.transform.position, bulletInstancePosition.transform.rotation) as GameObject;
+        Instantiate(fireball, bulletInstancePosition.transform.position, bulletInstancePosition.transform.rotation);
         
     }
 }

@@ -429,8 +429,7 @@ public class UIGameControllerScript : MonoBehaviour
             if (t.phase == TouchPhase.Ended)
             {
                 secondPressPos = new Vector2(t.position.x, t.position.y);
-                // The Vector3 is assigned to a Vector2, which drops z.
-                currentSwipe = new Vector3(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+                currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
 
                 // A tap with no movement stays a zero vector and fires FireButtonClick. After
                 // normalizing, |y| < 0.5 means within 30° of horizontal. For example, (100, 30)

@@ -22,11 +22,6 @@ namespace UnityEngine
             float length = (float)Math.Sqrt(x * x + y * y);
             this = length > 1e-5f ? new Vector2(x / length, y / length) : new Vector2(0, 0);
         }
-
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
     }
 
     public struct Vector3
