@@ -324,7 +324,7 @@ public class UIGameControllerScript : MonoBehaviour
 				.Build();
 	}
 	/// <summary>
-	/// The ad is destroyed whether or not it is still loaded; one that has been shown is not.
+	/// The ad is destroyed even after it has been shown, when it no longer reports as loaded.
 	/// </summary>
 	public void DestroyInterstitial()
 	{
